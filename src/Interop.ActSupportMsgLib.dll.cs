@@ -5,6 +5,18 @@ namespace ActSupportMsgLib
     using System;
     using System.Runtime.InteropServices;
 
+    [ComImport()]
+    [Guid("226E9B0B-E9FB-46EB-9FDD-0B20C887F45C")]
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
+    public interface _IActSupportMsgEvents
+    {
+    }
+
+    [ComEventInterface(typeof(_IActSupportMsgEvents), typeof(_IActSupportMsgEvents_EventProvider))]
+    public interface _IActSupportMsgEvents_Event
+    {
+    }
+
     [System.Runtime.InteropServices.ClassInterfaceAttribute(ClassInterfaceType.None)]
     [System.Runtime.InteropServices.TypeLibTypeAttribute(TypeLibTypeFlags.FHidden)]
     public sealed class _IActSupportMsgEvents_SinkHelper : _IActSupportMsgEvents
@@ -67,6 +79,31 @@ namespace ActSupportMsgLib
             Finalize();
             System.GC.SuppressFinalize(this);
         }
+
+        /// <summary>
+        /// Unadvises every sink and releases the connection point; does nothing before Init has run.
+        /// </summary>
+        public void Finalize()
+        {
+            lock (this)
+            {
+                if (this.m_ConnectionPoint != null)
+                {
+                    foreach (_IActSupportMsgEvents_SinkHelper sink in this.m_aEventSinkHelpers)
+                    {
+                        this.m_ConnectionPoint.Unadvise(sink.m_dwCookie);
+                    }
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                }
+            }
+        }
+    }
+
+    [ComImport()]
+    [Guid("13D4BA2D-26B4-4194-A965-9B14842DABC8")]
+    [CoClass(typeof(ActSupportMsgClass))]
+    public interface ActSupportMsg : IActSupportMsg, _IActSupportMsgEvents_Event
+    {
     }
 
     /// <summary>
