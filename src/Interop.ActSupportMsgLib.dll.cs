@@ -39,7 +39,6 @@ namespace ActSupportMsgLib
 
         private void Init()
         {
-            System.Runtime.InteropServices.ComTypes.IConnectionPoint pCP = null;
             // The Guid(byte[]) constructor needs exactly 16 bytes and throws ArgumentException
             // otherwise.
             System.Guid g = new System.Guid(new byte[] {
@@ -59,8 +58,7 @@ namespace ActSupportMsgLib
                     ((byte)(135)),
                     ((byte)(244)),
                     ((byte)(92))});
-            this.m_ConnectionPointContainer.FindConnectionPoint(ref g, out pCP);
-            this.m_ConnectionPoint = ((System.Runtime.InteropServices.ComTypes.IConnectionPoint)(pCP));
+            this.m_ConnectionPointContainer.FindConnectionPoint(ref g, out this.m_ConnectionPoint);
             // The sink list exists only after Init has run.
             this.m_aEventSinkHelpers = new System.Collections.ArrayList();
         }
