@@ -41,7 +41,7 @@ namespace ActSupportMsgLib
         {
             // The Guid(byte[]) constructor needs exactly 16 bytes and throws ArgumentException
             // otherwise.
-            System.Guid g = new System.Guid(new byte[] {
+            System.Guid iid = new System.Guid(new byte[] {
                     ((byte)(11)),
                     ((byte)(155)),
                     ((byte)(110)),
@@ -58,7 +58,7 @@ namespace ActSupportMsgLib
                     ((byte)(135)),
                     ((byte)(244)),
                     ((byte)(92))});
-            this.m_ConnectionPointContainer.FindConnectionPoint(ref g, out this.m_ConnectionPoint);
+            this.m_ConnectionPointContainer.FindConnectionPoint(ref iid, out this.m_ConnectionPoint);
             // The sink list exists only after Init has run.
             this.m_aEventSinkHelpers = new System.Collections.ArrayList();
         }
