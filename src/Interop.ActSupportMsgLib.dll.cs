@@ -29,7 +29,7 @@ namespace ActSupportMsgLib
         }
     }
 
-    internal sealed partial class _IActSupportMsgEvents_EventProvider : _IActSupportMsgEvents_Event, IDisposable
+    internal sealed class _IActSupportMsgEvents_EventProvider : _IActSupportMsgEvents_Event, IDisposable
     {
         private System.Runtime.InteropServices.ComTypes.IConnectionPointContainer m_ConnectionPointContainer;
 
